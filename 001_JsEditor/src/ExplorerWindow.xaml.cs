@@ -18,9 +18,11 @@ namespace JsEditor
 
         public void LoadPath()
         {
-            // Only collects the logical drive roots; the result is not yet added to the allFiles
-            // tree, so the panel stays empty.
             String[] drives = Environment.GetLogicalDrives();
+            foreach (String drive in drives)
+            {
+                allFiles.Items.Add(new TreeViewItem() { Header = drive });
+            }
         }
 
     }
