@@ -72,7 +72,7 @@ namespace Host
                         break;
                     case "click":
                         MMap map = Find<MMap>(m => true);
-                        MLngLat point = new MLngLat(double.Parse(args[0]), double.Parse(args[1].Trim()));
+                        MLngLat point = new MLngLat(double.Parse(args[0]), double.Parse(args[1]));
                         dispatcher.BeginInvoke(() => map.Click(point));
                         break;
                     default:
