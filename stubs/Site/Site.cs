@@ -36,7 +36,7 @@ namespace Site
                     {
                         context = listener.GetContext();
                     }
-                    catch (HttpListenerException)
+                    catch (Exception ex) when (ex is HttpListenerException || ex is ObjectDisposedException)
                     {
                         return;
                     }
