@@ -84,7 +84,7 @@ namespace SeldeNia
                         {
                             MoveTo(list[0].Location.Longitude, list[0].Location.Latitude, zoom);
                         }
-                        else
+                        else if (list.Count > 1)
                         {
                             // With two or more points the padded extent is computed, then its own
                             // size picks the zoom; the padding therefore lowers the fitted zoom a
@@ -123,10 +123,9 @@ namespace SeldeNia
                     foreach (string ad in results)
                     {
                         // Each record is "title,longitude,latitude[,yyyyMMddHHmm]"; records with
-                        // fewer than two fields are skipped. Two fields pass this check but throw
-                        // on the latitude index, which aborts the whole load.
+                        // fewer than three fields are skipped.
                         string[] Address1 = ad.Split(',');
-                        if (Address1 != null && Address1.Length >= 2)
+                        if (Address1 != null && Address1.Length >= 3)
                         {
                             // Missing or unparsable times fall back to the current time, so such
                             // markers show the load moment.
@@ -421,23 +420,23 @@ namespace SeldeNia
 
         private void btnAmended_Click(object sender, RoutedEventArgs e)
         {
-            // The flag is set before parsing, so a bad input still reloads with the amended icon
-            // and the previous offsets.
+            // A bad input shows the expected format, keeps the previous offsets and does not reload.
             isAmendedb = true;
             string amended = this.txtAmended.Text.Trim();
             if (!string.IsNullOrEmpty(amended))
             {
                 try
                 {
-                    // Expects "longitude,latitude"; one value throws on the second index and keeps
-                    // the earlier latitude offset.
+                    // Expects "longitude,latitude"; one value throws on the second index.
                     string[] amendeds = amended.Split(',');
-                    amendedLongtude = double.Parse(amendeds[0]);
+                    double longtude = double.Parse(amendeds[0]);
                     amendedLatitude = double.Parse(amendeds[1]);
+                    amendedLongtude = longtude;
                 }
                 catch
                 {
                     ShowError("请输入格式正确格式的校正值: 121.00,31.0");
+                    return;
                 }
             }
             this.GetData();

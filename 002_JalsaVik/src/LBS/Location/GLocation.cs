@@ -104,7 +104,7 @@ namespace JalsaVik.LBS.Location
                             //按照当时的格式进行转换
                             string[] t = p.Split(',');
                             //如果Title, Longitude, Latitude都不为空
-                            if (t != null && t.Length >= 2)
+                            if (t != null && t.Length >= 3)
                             {
                                 // When there is no timestamp field, the parse time is used.
                                 DateTime dt = DateTime.Now;
