@@ -23,9 +23,9 @@ namespace SeldeNia
         /// button sets it would shift points; "显示全部" zeroes both offsets.
         /// </summary>
         private double amendedLatitude = -0.002;
-        private double amendedLongtude = 0.004;
+        private double amendedLongitude = 0.004;
         string downLoadURL = string.Empty;
-        private bool isAmendedb = false;
+        private bool isAmended = false;
         public MainPage()
         {
             InitializeComponent();
@@ -34,7 +34,7 @@ namespace SeldeNia
 
             // 地图加载成功后绑定添加标注事件
 
-            map.Map_Loaded += new EventHandler<MapEventArgs>(MainPage_Loaded);
+            map.Map_Loaded += new EventHandler<MapEventArgs>(Map_Loaded);
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace SeldeNia
             }
             return basePath;
         }
-        public void MainPage_Loaded(object obj, MapEventArgs args)
+        public void Map_Loaded(object obj, MapEventArgs args)
         {
             // The click handler is attached only once the map reports it has loaded, so clicks
             // before that are not shown.
@@ -124,17 +124,17 @@ namespace SeldeNia
                     {
                         // Each record is "title,longitude,latitude[,yyyyMMddHHmm]"; records with
                         // fewer than three fields are skipped.
-                        string[] Address1 = ad.Split(',');
-                        if (Address1 != null && Address1.Length >= 3)
+                        string[] fields = ad.Split(',');
+                        if (fields != null && fields.Length >= 3)
                         {
                             // Missing or unparsable times fall back to the current time, so such
                             // markers show the load moment.
                             DateTime dat = DateTime.Now;
-                            if (Address1.Length > 3)
+                            if (fields.Length > 3)
                             {
                                 try
                                 {
-                                    string createTime = Address1[3];
+                                    string createTime = fields[3];
                                     // Reads year, month, day, hour, minute from fixed positions;
                                     // "202401311530" gives 2024-01-31 15:30, seconds always 0.
                                     dat = new DateTime(int.Parse(createTime.Substring(0, 4)),
@@ -150,8 +150,8 @@ namespace SeldeNia
                             }
                             adlist.Add(new GLocation()
                             {
-                                Location = new GPoint(double.Parse(Address1[1]) + amendedLongtude, double.Parse(Address1[2])+amendedLatitude),
-                                Title = Address1[0],
+                                Location = new GPoint(double.Parse(fields[1]) + amendedLongitude, double.Parse(fields[2])+amendedLatitude),
+                                Title = fields[0],
                                 GTimeStamp = dat
                             });
                         }
@@ -182,12 +182,12 @@ namespace SeldeNia
         /// <summary>
         /// 地图以指定的zoom级跳转
         /// </summary>
-        /// <param name="longtitude"></param>
+        /// <param name="longitude"></param>
         /// <param name="latitude"></param>
         /// <param name="zoom"></param>
-        private void MoveTo(double longtitude, double latitude, int zoom)
+        private void MoveTo(double longitude, double latitude, int zoom)
         {
-            this.map.SetZoomAndCenter(zoom, new MLngLat(longtitude, latitude));
+            this.map.SetZoomAndCenter(zoom, new MLngLat(longitude, latitude));
         }
         /// <summary>
         /// 设定地图的边界
@@ -198,8 +198,8 @@ namespace SeldeNia
         private MLngLatBounds SetExtent(IList<GLocation> list, bool hasBuffer)
         {
             // Requires a non-empty list; an empty list throws here.
-            GPoint pop = list[0].Location;
-            double maxlng = pop.Longitude, minlng = pop.Longitude, maxlat = pop.Latitude, minlat = pop.Latitude;
+            GPoint first = list[0].Location;
+            double maxlng = first.Longitude, minlng = first.Longitude, maxlat = first.Latitude, minlat = first.Latitude;
             foreach (GLocation address in list)
             {
                 GPoint p = address.Location;
@@ -245,7 +245,7 @@ namespace SeldeNia
             MLngLat point = GLocationHelper.GPointToMLngLat(address.Location);
             MMarker marker = new MMarker(point);
             // The icon shows whether the correction button produced this load.
-            marker.IconURL = GetBasePath() + (isAmendedb ? "images/golf.png" : "images/lan_1.png");
+            marker.IconURL = GetBasePath() + (isAmended ? "images/golf.png" : "images/lan_1.png");
             marker.IconWidth = 23.0;
             marker.IconHeight = 32.0;
             marker.CanShowTip = true;
@@ -340,9 +340,9 @@ namespace SeldeNia
         {
             try
             {
-                isAmendedb = false;
+                isAmended = false;
                 amendedLatitude = 0.0;
-                amendedLongtude = 0.0;
+                amendedLongitude = 0.0;
                 // Markers are removed only here; the correction button adds markers on top of
                 // those already drawn.
                 map.RemoveAllOverlays();
@@ -374,15 +374,15 @@ namespace SeldeNia
         /// <summary>
         /// 根据坐标值求出缩放级别
         /// </summary>
-        /// <param name="lng"></param>
-        /// <param name="lat"></param>
+        /// <param name="corner1"></param>
+        /// <param name="corner2"></param>
         /// <returns></returns>
-        private int GetZoom(MLngLat lng, MLngLat lat)
+        private int GetZoom(MLngLat corner1, MLngLat corner2)
         {
-            // Arguments are two corners, despite their names; the larger of the width and height
-            // in degrees decides the zoom.
-            double diffLng = Math.Abs(lng.X - lat.X);
-            double diffLat = Math.Abs(lng.Y - lat.Y);
+            // The larger of the width and height between the two corners, in degrees, decides the
+            // zoom.
+            double diffLng = Math.Abs(corner1.X - corner2.X);
+            double diffLat = Math.Abs(corner1.Y - corner2.Y);
             int zoom = 1;
             double diffZoom = Math.Max(diffLng, diffLat);
             // Thresholds run from coarse to fine, so the last true test wins; e.g. a span of 1.1
@@ -409,19 +409,19 @@ namespace SeldeNia
         /// <summary>
         /// 获取图片中心点坐标
         /// </summary>
-        /// <param name="lng"></param>
-        /// <param name="lat"></param>
+        /// <param name="corner1"></param>
+        /// <param name="corner2"></param>
         /// <returns></returns>
-        private MLngLat GetCenter(MLngLat lng, MLngLat lat)
+        private MLngLat GetCenter(MLngLat corner1, MLngLat corner2)
         {
             // Midpoint of the two corners, e.g. (120,30) and (122,32) give (121,31).
-            return new MLngLat((lng.X + lat.X) / 2, (lng.Y + lat.Y) / 2);
+            return new MLngLat((corner1.X + corner2.X) / 2, (corner1.Y + corner2.Y) / 2);
         }
 
         private void btnAmended_Click(object sender, RoutedEventArgs e)
         {
             // A bad input shows the expected format, keeps the previous offsets and does not reload.
-            isAmendedb = true;
+            isAmended = true;
             string amended = this.txtAmended.Text.Trim();
             if (!string.IsNullOrEmpty(amended))
             {
@@ -429,9 +429,9 @@ namespace SeldeNia
                 {
                     // Expects "longitude,latitude"; one value throws on the second index.
                     string[] amendeds = amended.Split(',');
-                    double longtude = double.Parse(amendeds[0]);
+                    double longitude = double.Parse(amendeds[0]);
                     amendedLatitude = double.Parse(amendeds[1]);
-                    amendedLongtude = longtude;
+                    amendedLongitude = longitude;
                 }
                 catch
                 {
