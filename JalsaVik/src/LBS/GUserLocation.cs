@@ -17,15 +17,15 @@ namespace JalsaVik.LBS
             set { _user = value; }
         }
 
-        private GLocation _lot;
+        private GLocation _location;
 
         /// <summary>
         /// 用户的位置信息
         /// </summary>
         public GLocation Location
         {
-            get { return _lot; }
-            set { _lot=value; }
+            get { return _location; }
+            set { _location=value; }
         }
     }
 }
